@@ -255,3 +255,331 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ---------------------------------------------------------------- requests, schedules and sources
+
+CREATE TABLE Solicitud (
+    Cod_Sol INT AUTO_INCREMENT PRIMARY KEY,
+    Fec_Cam DATETIME,
+    Fec_Sol DATETIME,
+    Desc_Cam TEXT,
+    Mot_Cam TEXT,
+    Est_Sol INT NOT NULL,
+    Cod_CCNN INT,
+    Motivo TEXT,
+    Dias_Desa INT,
+    Ini_Desa DATETIME,
+    Fin_Desa DATETIME,
+    Ini_Doc DATETIME,
+    Fin_Doc DATETIME,
+    Fec_Env_QA DATETIME,
+    Esp_Tec_Desa TEXT,
+    Espec_Tecnicas TEXT,
+    Cod_Desa INT,
+    Cod_JQA INT,
+    usuario_creacion INT,
+    usuario_modificacion INT,
+    fecha_creacion DATETIME DEFAULT CURRENT_TIMESTAMP,
+    fecha_modificacion DATETIME
+);
+
+CREATE TABLE Capacity (
+    Cod_Capacity INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_Solicitud INT NOT NULL,
+    Cod_AQA INT,
+    Total_Dias INT,
+    Fec_MaxRDC DATETIME,
+    Fec_Ini_Amb DATETIME,
+    Fec_Fin_Amb DATETIME,
+    Fec_Ini_Pqa DATETIME,
+    Fec_Fin_Pqa DATETIME,
+    Fec_Ini_Pusu DATETIME,
+    Fec_Fin_Pusu DATETIME,
+    Fec_Ini_pp DATETIME,
+    Fec_Fin_pp DATETIME,
+    Estado INT,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE Gantt (
+    Cod_Gant INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_Sol INT NOT NULL,
+    Ini_Desa DATETIME,
+    Fin_Desa DATETIME,
+    Ini_Doc DATETIME,
+    Fin_Doc DATETIME,
+    Fec_Env_QA DATETIME,
+    Total_Desa INT,
+    Ini_Hab_Qa DATETIME,
+    Fin_Hab_QA DATETIME,
+    Ini_Pru_QA DATETIME,
+    Fin_Pru_QA DATETIME,
+    Ini_Pru_Usu DATETIME,
+    Fin_Pru_Usu DATETIME,
+    Total_QA INT,
+    Ini_PP DATETIME,
+    Fin_PP DATETIME,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE Fuente (
+    Cod_Fue INT AUTO_INCREMENT PRIMARY KEY,
+    Nom_Fue VARCHAR(200) NOT NULL,
+    Tipo_Fue VARCHAR(50),
+    Ext_Fue VARCHAR(20),
+    Nro_Version INT,
+    Fec_Ejec DATETIME,
+    Fec_Pase DATETIME,
+    Ruta_Destino VARCHAR(300),
+    Est_Fue INT,
+    Est_Prod INT
+);
+
+CREATE TABLE SolicitudFuente (
+    Cod_SolFue INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_Sol INT NOT NULL,
+    Serv_SolFue VARCHAR(100),
+    Ruta_SolFue VARCHAR(300),
+    Cod_Desa INT,
+    Cod_ConCam INT,
+    Est_Pedido INT,
+    Est_SolFue INT
+);
+
+CREATE TABLE DetalleSolicitudFuente (
+    Cod_SolFue INT NOT NULL,
+    Cod_Fue INT NOT NULL,
+    Est_FueSol INT,
+    PRIMARY KEY (Cod_SolFue, Cod_Fue)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE sp_InsertarSolicitud(Cod_Sol INT, Fec_Cam DATETIME, Fec_Sol DATETIME, Desc_Cam TEXT, Mot_Cam TEXT,
+    Est_Sol INT, Cod_CCNN INT, usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_Sol = 0 THEN
+        INSERT INTO Solicitud (Fec_Cam, Fec_Sol, Desc_Cam, Mot_Cam, Est_Sol, Cod_CCNN, usuario_creacion, usuario_modificacion)
+        VALUES (Fec_Cam, Fec_Sol, Desc_Cam, Mot_Cam, Est_Sol, Cod_CCNN, usuario_creacion, usuario_modificacion);
+    ELSE
+        UPDATE Solicitud s SET s.Fec_Cam = Fec_Cam, s.Fec_Sol = Fec_Sol, s.Desc_Cam = Desc_Cam, s.Mot_Cam = Mot_Cam,
+            s.Est_Sol = Est_Sol, s.Cod_CCNN = Cod_CCNN, s.usuario_modificacion = usuario_modificacion,
+            s.fecha_modificacion = NOW()
+        WHERE s.Cod_Sol = Cod_Sol;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosSolicitud(SolicitudId INT, Est_Sol INT)
+BEGIN
+    SELECT s.* FROM Solicitud s
+    WHERE (SolicitudId = 0 OR s.Cod_Sol = SolicitudId) AND (Est_Sol = 0 OR s.Est_Sol = Est_Sol)
+    ORDER BY s.Cod_Sol;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoSolicitud(Cod_Sol INT)
+BEGIN
+    SELECT s.* FROM Solicitud s WHERE s.Cod_Sol = Cod_Sol;
+END //
+
+CREATE PROCEDURE sp_ActualizarEstadoSolicitud(Cod_Sol INT, Est_Sol INT)
+BEGIN
+    UPDATE Solicitud s SET s.Est_Sol = Est_Sol, s.fecha_modificacion = NOW() WHERE s.Cod_Sol = Cod_Sol;
+END //
+
+CREATE PROCEDURE sp_ActualizarMotivoSolicitud(CodSol INT, Estado INT, Motivo TEXT)
+BEGIN
+    UPDATE Solicitud s SET s.Est_Sol = Estado, s.Motivo = Motivo, s.fecha_modificacion = NOW() WHERE s.Cod_Sol = CodSol;
+END //
+
+-- The request as it is presented, with the names of the users in its roles.
+CREATE PROCEDURE sp_ObtenerPresentarSolicitud(SolicitudId INT)
+BEGIN
+    SELECT s.*, cn.Nombres AS CCNN, de.Nombres AS Desarrollador, jq.Nombres AS JefeQA
+    FROM Solicitud s
+    LEFT JOIN Usuario cn ON cn.UsuarioId = s.Cod_CCNN
+    LEFT JOIN Usuario de ON de.UsuarioId = s.Cod_Desa
+    LEFT JOIN Usuario jq ON jq.UsuarioId = s.Cod_JQA
+    WHERE SolicitudId = 0 OR s.Cod_Sol = SolicitudId
+    ORDER BY s.Cod_Sol;
+END //
+
+CREATE PROCEDURE sp_AsignarTiempoDesarrollo(Cod_Sol INT, Dias_Desa INT, Ini_Desa DATETIME, Fin_Desa DATETIME,
+    Ini_Doc DATETIME, Fin_Doc DATETIME, Fec_Env_QA DATETIME, Esp_Tec_Desa TEXT)
+BEGIN
+    UPDATE Solicitud s SET s.Dias_Desa = Dias_Desa, s.Ini_Desa = Ini_Desa, s.Fin_Desa = Fin_Desa, s.Ini_Doc = Ini_Doc,
+        s.Fin_Doc = Fin_Doc, s.Fec_Env_QA = Fec_Env_QA, s.Esp_Tec_Desa = Esp_Tec_Desa, s.fecha_modificacion = NOW()
+    WHERE s.Cod_Sol = Cod_Sol;
+END //
+
+CREATE PROCEDURE sp_ActualizarTiempoDesarrollo(CodSol INT, Estado INT, EspecTecnicas TEXT, CodDesa INT)
+BEGIN
+    UPDATE Solicitud s SET s.Est_Sol = Estado, s.Espec_Tecnicas = EspecTecnicas, s.Cod_Desa = CodDesa,
+        s.fecha_modificacion = NOW()
+    WHERE s.Cod_Sol = CodSol;
+END //
+
+CREATE PROCEDURE sp_ActualizarTiempoQA(CodSol INT, JefeQA INT, Estado INT)
+BEGIN
+    UPDATE Solicitud s SET s.Cod_JQA = JefeQA, s.Est_Sol = Estado, s.fecha_modificacion = NOW() WHERE s.Cod_Sol = CodSol;
+END //
+
+CREATE PROCEDURE sp_InsertarCapacity(Cod_Capacity INT, Cod_Solicitud INT, Cod_AQA INT, Total_Dias INT,
+    Fec_MaxRDC DATETIME, Fec_Ini_Amb DATETIME, Fec_Fin_Amb DATETIME, Fec_Ini_Pqa DATETIME, Fec_Fin_Pqa DATETIME,
+    Fec_Ini_Pusu DATETIME, Fec_Fin_Pusu DATETIME, Fec_Ini_pp DATETIME, Fec_Fin_pp DATETIME, Estado INT,
+    usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_Capacity = 0 THEN
+        INSERT INTO Capacity (Cod_Solicitud, Cod_AQA, Total_Dias, Fec_MaxRDC, Fec_Ini_Amb, Fec_Fin_Amb, Fec_Ini_Pqa,
+            Fec_Fin_Pqa, Fec_Ini_Pusu, Fec_Fin_Pusu, Fec_Ini_pp, Fec_Fin_pp, Estado, usuario_creacion, usuario_modificacion)
+        VALUES (Cod_Solicitud, Cod_AQA, Total_Dias, Fec_MaxRDC, Fec_Ini_Amb, Fec_Fin_Amb, Fec_Ini_Pqa,
+            Fec_Fin_Pqa, Fec_Ini_Pusu, Fec_Fin_Pusu, Fec_Ini_pp, Fec_Fin_pp, Estado, usuario_creacion, usuario_modificacion);
+    ELSE
+        UPDATE Capacity c SET c.Cod_Solicitud = Cod_Solicitud, c.Cod_AQA = Cod_AQA, c.Total_Dias = Total_Dias,
+            c.Fec_MaxRDC = Fec_MaxRDC, c.Fec_Ini_Amb = Fec_Ini_Amb, c.Fec_Fin_Amb = Fec_Fin_Amb,
+            c.Fec_Ini_Pqa = Fec_Ini_Pqa, c.Fec_Fin_Pqa = Fec_Fin_Pqa, c.Fec_Ini_Pusu = Fec_Ini_Pusu,
+            c.Fec_Fin_Pusu = Fec_Fin_Pusu, c.Fec_Ini_pp = Fec_Ini_pp, c.Fec_Fin_pp = Fec_Fin_pp, c.Estado = Estado,
+            c.usuario_modificacion = usuario_modificacion
+        WHERE c.Cod_Capacity = Cod_Capacity;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosCapacity(criterio INT)
+BEGIN
+    SELECT c.* FROM Capacity c WHERE criterio = 0 OR c.Cod_Solicitud = criterio ORDER BY c.Cod_Capacity;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoCapacity(Cod_Capacity INT)
+BEGIN
+    SELECT c.* FROM Capacity c WHERE c.Cod_Capacity = Cod_Capacity;
+END //
+
+CREATE PROCEDURE sp_ObtenerCapacityXSolicitudID(Cod_Sol INT)
+BEGIN
+    SELECT c.* FROM Capacity c WHERE c.Cod_Solicitud = Cod_Sol ORDER BY c.Cod_Capacity;
+END //
+
+CREATE PROCEDURE sp_InsertarGantt(Cod_Gant INT, Cod_Sol INT, Ini_Desa DATETIME, Fin_Desa DATETIME, Ini_Doc DATETIME,
+    Fin_Doc DATETIME, Fec_Env_QA DATETIME, Total_Desa INT, Ini_Hab_Qa DATETIME, Fin_Hab_QA DATETIME,
+    Ini_Pru_QA DATETIME, Fin_Pru_QA DATETIME, Ini_Pru_Usu DATETIME, Fin_Pru_Usu DATETIME, Total_QA INT,
+    Ini_PP DATETIME, Fin_PP DATETIME, usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_Gant = 0 THEN
+        INSERT INTO Gantt (Cod_Sol, Ini_Desa, Fin_Desa, Ini_Doc, Fin_Doc, Fec_Env_QA, Total_Desa, Ini_Hab_Qa, Fin_Hab_QA,
+            Ini_Pru_QA, Fin_Pru_QA, Ini_Pru_Usu, Fin_Pru_Usu, Total_QA, Ini_PP, Fin_PP, usuario_creacion, usuario_modificacion)
+        VALUES (Cod_Sol, Ini_Desa, Fin_Desa, Ini_Doc, Fin_Doc, Fec_Env_QA, Total_Desa, Ini_Hab_Qa, Fin_Hab_QA,
+            Ini_Pru_QA, Fin_Pru_QA, Ini_Pru_Usu, Fin_Pru_Usu, Total_QA, Ini_PP, Fin_PP, usuario_creacion, usuario_modificacion);
+    ELSE
+        UPDATE Gantt g SET g.Cod_Sol = Cod_Sol, g.Ini_Desa = Ini_Desa, g.Fin_Desa = Fin_Desa, g.Ini_Doc = Ini_Doc,
+            g.Fin_Doc = Fin_Doc, g.Fec_Env_QA = Fec_Env_QA, g.Total_Desa = Total_Desa, g.Ini_Hab_Qa = Ini_Hab_Qa,
+            g.Fin_Hab_QA = Fin_Hab_QA, g.Ini_Pru_QA = Ini_Pru_QA, g.Fin_Pru_QA = Fin_Pru_QA,
+            g.Ini_Pru_Usu = Ini_Pru_Usu, g.Fin_Pru_Usu = Fin_Pru_Usu, g.Total_QA = Total_QA, g.Ini_PP = Ini_PP,
+            g.Fin_PP = Fin_PP, g.usuario_modificacion = usuario_modificacion
+        WHERE g.Cod_Gant = Cod_Gant;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosGantt()
+BEGIN
+    SELECT g.* FROM Gantt g ORDER BY g.Cod_Gant;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoGantt(Cod_Gant INT)
+BEGIN
+    SELECT g.* FROM Gantt g WHERE g.Cod_Gant = Cod_Gant;
+END //
+
+CREATE PROCEDURE sp_insertFuente(Nom_Fue VARCHAR(200), Tipo_Fue VARCHAR(50), Ext_Fue VARCHAR(20), Nro_Version INT,
+    Fec_Ejec DATETIME, Fec_Pase DATETIME, Ruta_Destino VARCHAR(300), Est_Fue INT, Est_Prod INT)
+BEGIN
+    INSERT INTO Fuente (Nom_Fue, Tipo_Fue, Ext_Fue, Nro_Version, Fec_Ejec, Fec_Pase, Ruta_Destino, Est_Fue, Est_Prod)
+    VALUES (Nom_Fue, Tipo_Fue, Ext_Fue, Nro_Version, Fec_Ejec, Fec_Pase, Ruta_Destino, Est_Fue, Est_Prod);
+END //
+
+CREATE PROCEDURE sp_updateFuente(Cod_Fue INT, Nom_Fue VARCHAR(200), Tipo_Fue VARCHAR(50), Ext_Fue VARCHAR(20),
+    Nro_Version INT, Fec_Ejec DATETIME, Fec_Pase DATETIME, Ruta_Destino VARCHAR(300), Est_Fue INT, Est_Prod INT)
+BEGIN
+    UPDATE Fuente f SET f.Nom_Fue = Nom_Fue, f.Tipo_Fue = Tipo_Fue, f.Ext_Fue = Ext_Fue, f.Nro_Version = Nro_Version,
+        f.Fec_Ejec = Fec_Ejec, f.Fec_Pase = Fec_Pase, f.Ruta_Destino = Ruta_Destino, f.Est_Fue = Est_Fue,
+        f.Est_Prod = Est_Prod
+    WHERE f.Cod_Fue = Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_deleteFuente(Cod_Fue INT)
+BEGIN
+    DELETE f FROM Fuente f WHERE f.Cod_Fue = Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosFuente(criterio VARCHAR(200))
+BEGIN
+    SELECT f.* FROM Fuente f WHERE f.Nom_Fue LIKE CONCAT('%', COALESCE(criterio, ''), '%') ORDER BY f.Nom_Fue;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoFuente(Cod_Fue INT)
+BEGIN
+    SELECT f.* FROM Fuente f WHERE f.Cod_Fue = Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_insertSolicitudFuente(Cod_Sol INT, Serv_SolFue VARCHAR(100), Ruta_SolFue VARCHAR(300), Cod_Desa INT,
+    Cod_ConCam INT, Est_Pedido INT, Est_SolFue INT)
+BEGIN
+    INSERT INTO SolicitudFuente (Cod_Sol, Serv_SolFue, Ruta_SolFue, Cod_Desa, Cod_ConCam, Est_Pedido, Est_SolFue)
+    VALUES (Cod_Sol, Serv_SolFue, Ruta_SolFue, Cod_Desa, Cod_ConCam, Est_Pedido, Est_SolFue);
+END //
+
+CREATE PROCEDURE sp_updateSolicitudFuente(Cod_SolFue INT, Serv_SolFue VARCHAR(100), Ruta_SolFue VARCHAR(300),
+    Cod_Desa INT, Cod_ConCam INT, Est_Pedido INT, Est_SolFue INT)
+BEGIN
+    UPDATE SolicitudFuente sf SET sf.Serv_SolFue = Serv_SolFue, sf.Ruta_SolFue = Ruta_SolFue, sf.Cod_Desa = Cod_Desa,
+        sf.Cod_ConCam = Cod_ConCam, sf.Est_Pedido = Est_Pedido, sf.Est_SolFue = Est_SolFue
+    WHERE sf.Cod_SolFue = Cod_SolFue;
+END //
+
+-- The source request goes with its links to sources.
+CREATE PROCEDURE sp_deleteSolicitudFuente(Cod_SolFue INT)
+BEGIN
+    DELETE d FROM DetalleSolicitudFuente d WHERE d.Cod_SolFue = Cod_SolFue;
+    DELETE sf FROM SolicitudFuente sf WHERE sf.Cod_SolFue = Cod_SolFue;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosSolicitudFuente()
+BEGIN
+    SELECT sf.* FROM SolicitudFuente sf ORDER BY sf.Cod_SolFue;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoSolicitudFuente(Cod_SolFue INT)
+BEGIN
+    SELECT sf.* FROM SolicitudFuente sf WHERE sf.Cod_SolFue = Cod_SolFue;
+END //
+
+CREATE PROCEDURE sp_insertDetalleSolicitudFuente(Cod_SolFue INT, Cod_Fue INT, Est_FueSol INT)
+BEGIN
+    INSERT INTO DetalleSolicitudFuente (Cod_SolFue, Cod_Fue, Est_FueSol) VALUES (Cod_SolFue, Cod_Fue, Est_FueSol);
+END //
+
+CREATE PROCEDURE sp_updateDetalleSolicitudFuente(Cod_SolFue INT, Cod_Fue INT, Est_FueSol INT)
+BEGIN
+    UPDATE DetalleSolicitudFuente d SET d.Est_FueSol = Est_FueSol WHERE d.Cod_SolFue = Cod_SolFue AND d.Cod_Fue = Cod_Fue;
+END //
+
+-- Links are keyed by the pair; Est_FueSol is sent but does not pick the row.
+CREATE PROCEDURE sp_deleteDetalleSolicitudFuente(Cod_SolFue INT, Cod_Fue INT, Est_FueSol INT)
+BEGIN
+    DELETE d FROM DetalleSolicitudFuente d WHERE d.Cod_SolFue = Cod_SolFue AND d.Cod_Fue = Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosDetalleSolicitudFuente()
+BEGIN
+    SELECT d.Cod_SolFue, d.Cod_Fue, f.Nom_Fue, d.Est_FueSol FROM DetalleSolicitudFuente d
+    LEFT JOIN Fuente f ON f.Cod_Fue = d.Cod_Fue ORDER BY d.Cod_SolFue, d.Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoDetalleSolicitudFuente(Cod_SolFue INT, Cod_Fue INT, Est_FueSol INT)
+BEGIN
+    SELECT d.Cod_SolFue, d.Cod_Fue, f.Nom_Fue, d.Est_FueSol FROM DetalleSolicitudFuente d
+    LEFT JOIN Fuente f ON f.Cod_Fue = d.Cod_Fue
+    WHERE d.Cod_SolFue = Cod_SolFue AND d.Cod_Fue = Cod_Fue;
+END //
+
+DELIMITER ;

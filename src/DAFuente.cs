@@ -43,10 +43,9 @@ namespace DA
         // UPDATE
         public static void Update(BEFuente oBE)
         {
-            // Update sends no @Cod_Fue, unlike Delete and ObtenerUno, so whatever row
-            // sp_updateFuente changes is chosen only from the fields sent here.
             SqlDatabase baseDatos = new SqlDatabase(Configuracion.GetConnection);
             DbCommand comando = baseDatos.GetStoredProcCommand("sp_updateFuente");
+            baseDatos.AddInParameter(comando, "@Cod_Fue", DbType.Int32, oBE.Cod_Fue);
             baseDatos.AddInParameter(comando, "@Nom_Fue", DbType.String, oBE.Nom_Fue);
             baseDatos.AddInParameter(comando, "@Tipo_Fue", DbType.String, oBE.Tipo_Fue);
             baseDatos.AddInParameter(comando, "@Ext_Fue", DbType.String, oBE.Ext_Fue);

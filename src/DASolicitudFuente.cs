@@ -50,6 +50,7 @@ namespace DA
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("sp_updateSolicitudFuente");
 
+            db.AddInParameter(dbCommand, "@Cod_SolFue", DbType.Int32, (int)oBE.Cod_SolFue);
             db.AddInParameter(dbCommand, "@Serv_SolFue", DbType.String, (string)oBE.Serv_SolFue);
             db.AddInParameter(dbCommand, "@Ruta_SolFue", DbType.String, (string)oBE.Ruta_SolFue);
             db.AddInParameter(dbCommand, "@Cod_Desa", DbType.Int32, (int)oBE.Cod_Desa);
