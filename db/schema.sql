@@ -583,3 +583,288 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ---------------------------------------------------------------- change requests (RDC)
+
+CREATE TABLE RDC (
+    Cod_Rdc INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_Sol INT NOT NULL,
+    Asunto_Rdc VARCHAR(300),
+    Tip_Cam INT,
+    Desc_Cam TEXT,
+    Imp_Cam TEXT,
+    Mot_Cam TEXT,
+    Fec_Pase DATETIME,
+    Cod_Cla INT,
+    Cod_Sati INT,
+    Cond_Prev TEXT,
+    Cam_Cont_Oper TEXT,
+    Cam_Dba TEXT,
+    Cam_Sop_Tec TEXT,
+    Cam_Ing_Sist TEXT,
+    Act_Pos_Cam TEXT,
+    Plan_Vue_Atras TEXT,
+    Man_Tec TEXT,
+    Man_Usu TEXT,
+    Pru_Unit TEXT,
+    Doc_Otro TEXT,
+    Est_Rdc INT NOT NULL,
+    Cod_CCNN INT,
+    Cod_JP INT,
+    Cod_JQA INT,
+    Cod_Desa INT,
+    Cod_AQA INT,
+    Cod_Usu INT,
+    NroIter INT,
+    Motivo TEXT,
+    Eval_CCNN TEXT,
+    Eval_JP TEXT,
+    Eval_JQA TEXT,
+    Fec_Pase_Prod DATETIME,
+    AConsiderar TEXT,
+    usuario_creacion INT,
+    usuario_modificacion INT,
+    fecha_creacion DATETIME,
+    fecha_modificacion DATETIME
+);
+
+CREATE TABLE DetalleRdc (
+    Cod_Rdc INT NOT NULL,
+    Cod_Fue INT NOT NULL,
+    Version INT,
+    Ruta_Origen VARCHAR(300),
+    Fec_Fue DATETIME,
+    Desc_Cam_Fue TEXT,
+    PRIMARY KEY (Cod_Rdc, Cod_Fue)
+);
+
+CREATE TABLE ContenidoRDC (
+    Nro_Check INT NOT NULL,
+    Cod_RDC INT NOT NULL,
+    Rspta1 INT, Rspta2 INT, Rspta3 INT, Rspta4 INT, Rspta5 INT,
+    Rspta6 INT, Rspta7 INT, Rspta8 INT, Rspta9 INT, Rspta10 INT,
+    Estado INT,
+    usuario_creacion INT,
+    usuario_modificacion INT,
+    PRIMARY KEY (Nro_Check, Cod_RDC)
+);
+
+DELIMITER //
+
+CREATE PROCEDURE sp_insertRDC(Cod_Rdc INT, Cod_Sol INT, Asunto_Rdc VARCHAR(300), Tip_Cam INT, Desc_Cam TEXT, Imp_Cam TEXT,
+    Mot_Cam TEXT, Fec_Pase DATETIME, Cod_Cla INT, Cod_Sati INT, Cond_Prev TEXT, Cam_Cont_Oper TEXT, Cam_Dba TEXT,
+    Cam_Sop_Tec TEXT, Cam_Ing_Sist TEXT, Act_Pos_Cam TEXT, Plan_Vue_Atras TEXT, Man_Tec TEXT, Man_Usu TEXT,
+    Pru_Unit TEXT, Doc_Otro TEXT, Est_Rdc INT, Cod_CCNN INT, Cod_JP INT, Cod_JQA INT, Cod_Desa INT, Cod_AQA INT,
+    Cod_Usu INT, NroIter INT, usuario_creacion INT, usuario_modificacion INT, fecha_creacion DATETIME,
+    fecha_modificacion DATETIME)
+BEGIN
+    IF Cod_Rdc = 0 THEN
+        INSERT INTO RDC (Cod_Sol, Asunto_Rdc, Tip_Cam, Desc_Cam, Imp_Cam, Mot_Cam, Fec_Pase, Cod_Cla, Cod_Sati, Cond_Prev,
+            Cam_Cont_Oper, Cam_Dba, Cam_Sop_Tec, Cam_Ing_Sist, Act_Pos_Cam, Plan_Vue_Atras, Man_Tec, Man_Usu, Pru_Unit,
+            Doc_Otro, Est_Rdc, Cod_CCNN, Cod_JP, Cod_JQA, Cod_Desa, Cod_AQA, Cod_Usu, NroIter, usuario_creacion,
+            usuario_modificacion, fecha_creacion, fecha_modificacion)
+        VALUES (Cod_Sol, Asunto_Rdc, Tip_Cam, Desc_Cam, Imp_Cam, Mot_Cam, Fec_Pase, Cod_Cla, Cod_Sati, Cond_Prev,
+            Cam_Cont_Oper, Cam_Dba, Cam_Sop_Tec, Cam_Ing_Sist, Act_Pos_Cam, Plan_Vue_Atras, Man_Tec, Man_Usu, Pru_Unit,
+            Doc_Otro, Est_Rdc, Cod_CCNN, Cod_JP, Cod_JQA, Cod_Desa, Cod_AQA, Cod_Usu, NroIter, usuario_creacion,
+            usuario_modificacion, fecha_creacion, fecha_modificacion);
+        SELECT LAST_INSERT_ID();
+    ELSE
+        UPDATE RDC r SET r.Cod_Sol = Cod_Sol, r.Asunto_Rdc = Asunto_Rdc, r.Tip_Cam = Tip_Cam, r.Desc_Cam = Desc_Cam,
+            r.Imp_Cam = Imp_Cam, r.Mot_Cam = Mot_Cam, r.Fec_Pase = Fec_Pase, r.Cod_Cla = Cod_Cla, r.Cod_Sati = Cod_Sati,
+            r.Cond_Prev = Cond_Prev, r.Cam_Cont_Oper = Cam_Cont_Oper, r.Cam_Dba = Cam_Dba, r.Cam_Sop_Tec = Cam_Sop_Tec,
+            r.Cam_Ing_Sist = Cam_Ing_Sist, r.Act_Pos_Cam = Act_Pos_Cam, r.Plan_Vue_Atras = Plan_Vue_Atras,
+            r.Man_Tec = Man_Tec, r.Man_Usu = Man_Usu, r.Pru_Unit = Pru_Unit, r.Doc_Otro = Doc_Otro, r.Est_Rdc = Est_Rdc,
+            r.Cod_CCNN = Cod_CCNN, r.Cod_JP = Cod_JP, r.Cod_JQA = Cod_JQA, r.Cod_Desa = Cod_Desa, r.Cod_AQA = Cod_AQA,
+            r.Cod_Usu = Cod_Usu, r.NroIter = NroIter, r.usuario_modificacion = usuario_modificacion,
+            r.fecha_modificacion = fecha_modificacion
+        WHERE r.Cod_Rdc = Cod_Rdc;
+        SELECT Cod_Rdc;
+    END IF;
+END //
+
+-- Clears the RDC's source rows, so that IngresoRDC can write the new set.
+CREATE PROCEDURE sp_deleteRDC(Cod_Rdc INT)
+BEGIN
+    DELETE d FROM DetalleRdc d WHERE d.Cod_Rdc = Cod_Rdc;
+END //
+
+-- RDCs in which the user holds one of the roles; Cod_Rdc 0 = all of them.
+CREATE PROCEDURE sp_ObtenerTodosLogueados(Cod_Usu INT, Cod_Rdc INT)
+BEGIN
+    SELECT r.* FROM RDC r
+    WHERE Cod_Usu IN (r.Cod_Usu, r.Cod_CCNN, r.Cod_JP, r.Cod_JQA, r.Cod_Desa, r.Cod_AQA)
+        AND (Cod_Rdc = 0 OR r.Cod_Rdc = Cod_Rdc)
+    ORDER BY r.Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ObtenerRDCPorEstado(Cod_Usu INT, Cod_Rdc INT, Estado INT)
+BEGIN
+    SELECT r.* FROM RDC r
+    WHERE Cod_Usu IN (r.Cod_Usu, r.Cod_CCNN, r.Cod_JP, r.Cod_JQA, r.Cod_Desa, r.Cod_AQA)
+        AND (Cod_Rdc = 0 OR r.Cod_Rdc = Cod_Rdc) AND r.Est_Rdc = Estado
+    ORDER BY r.Cod_Rdc;
+END //
+
+-- The tentative release date of each RDC (criterio: the RDC, 0 = all).
+CREATE PROCEDURE sp_ObtenerTodosRDCTentativas(criterio INT)
+BEGIN
+    SELECT r.Cod_Rdc, r.Cod_Sol, r.Asunto_Rdc, r.Fec_Pase, r.Est_Rdc FROM RDC r
+    WHERE criterio = 0 OR r.Cod_Rdc = criterio ORDER BY r.Fec_Pase, r.Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ObtenerDetalleRDC(Cod_Rdc INT)
+BEGIN
+    SELECT d.Cod_Rdc, d.Cod_Fue, f.Nom_Fue, d.Version, d.Ruta_Origen, d.Fec_Fue, d.Desc_Cam_Fue
+    FROM DetalleRdc d LEFT JOIN Fuente f ON f.Cod_Fue = d.Cod_Fue
+    WHERE d.Cod_Rdc = Cod_Rdc ORDER BY d.Cod_Fue;
+END //
+
+-- The RDC with its request, then its source rows: two result sets.
+CREATE PROCEDURE RDCReporte(Cod_Rdc INT)
+BEGIN
+    SELECT r.*, s.Desc_Cam AS Desc_Solicitud FROM RDC r LEFT JOIN Solicitud s ON s.Cod_Sol = r.Cod_Sol
+    WHERE r.Cod_Rdc = Cod_Rdc;
+    CALL sp_ObtenerDetalleRDC(Cod_Rdc);
+END //
+
+-- The emails of the users who hold a role in the RDC.
+CREATE PROCEDURE RDCMails(Cod_Rdc INT)
+BEGIN
+    SELECT DISTINCT u.UsuarioId, u.Nombres, u.Email FROM RDC r
+    JOIN Usuario u ON u.UsuarioId IN (r.Cod_Usu, r.Cod_CCNN, r.Cod_JP, r.Cod_JQA, r.Cod_Desa, r.Cod_AQA)
+    WHERE r.Cod_Rdc = Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoRDC(Cod_Rdc INT)
+BEGIN
+    SELECT r.* FROM RDC r WHERE r.Cod_Rdc = Cod_Rdc;
+END //
+
+-- criterio: the request, Cod_RDC: the RDC; each 0 = all.
+CREATE PROCEDURE sp_ObtenerTodosRDC(criterio INT, Cod_RDC INT)
+BEGIN
+    SELECT r.* FROM RDC r
+    WHERE (criterio = 0 OR r.Cod_Sol = criterio) AND (Cod_RDC = 0 OR r.Cod_Rdc = Cod_RDC)
+    ORDER BY r.Cod_Rdc;
+END //
+
+-- RDCs with the names of their QA lead and QA analyst (criterio: the RDC, 0 = all).
+CREATE PROCEDURE sp_ObtenerTodosRDCQA(criterio INT)
+BEGIN
+    SELECT r.*, jq.Nombres AS JefeQA, aq.Nombres AS AnalistaQA FROM RDC r
+    LEFT JOIN Usuario jq ON jq.UsuarioId = r.Cod_JQA
+    LEFT JOIN Usuario aq ON aq.UsuarioId = r.Cod_AQA
+    WHERE criterio = 0 OR r.Cod_Rdc = criterio ORDER BY r.Cod_Rdc;
+END //
+
+-- RDCs with the QA test dates of their request's latest capacity schedule.
+CREATE PROCEDURE sp_ObtenerTodosPruebaQA(criterio INT)
+BEGIN
+    SELECT r.Cod_Rdc, r.Cod_Sol, r.Asunto_Rdc, r.Est_Rdc, r.Cod_AQA, c.Fec_Ini_Pqa, c.Fec_Fin_Pqa FROM RDC r
+    LEFT JOIN Capacity c ON c.Cod_Capacity = (SELECT MAX(c2.Cod_Capacity) FROM Capacity c2 WHERE c2.Cod_Solicitud = r.Cod_Sol)
+    WHERE criterio = 0 OR r.Cod_Rdc = criterio ORDER BY r.Cod_Rdc;
+END //
+
+-- RDCs with the user test dates of their request's latest capacity schedule.
+CREATE PROCEDURE sp_ObtenerTodosPruebaUsuario(criterio INT)
+BEGIN
+    SELECT r.Cod_Rdc, r.Cod_Sol, r.Asunto_Rdc, r.Est_Rdc, r.Cod_Usu, c.Fec_Ini_Pusu, c.Fec_Fin_Pusu FROM RDC r
+    LEFT JOIN Capacity c ON c.Cod_Capacity = (SELECT MAX(c2.Cod_Capacity) FROM Capacity c2 WHERE c2.Cod_Solicitud = r.Cod_Sol)
+    WHERE criterio = 0 OR r.Cod_Rdc = criterio ORDER BY r.Cod_Rdc;
+END //
+
+-- The checklist answers of the RDCs (criterio: the RDC, 0 = all).
+CREATE PROCEDURE sp_ObtenerTodosContenidoRDCQA(criterio INT)
+BEGIN
+    SELECT c.*, r.Asunto_Rdc FROM ContenidoRDC c JOIN RDC r ON r.Cod_Rdc = c.Cod_RDC
+    WHERE criterio = 0 OR c.Cod_RDC = criterio ORDER BY c.Cod_RDC, c.Nro_Check;
+END //
+
+CREATE PROCEDURE sp_ActualizarEstadoRDC(Cod_Rdc INT, Est_Rdc INT)
+BEGIN
+    UPDATE RDC r SET r.Est_Rdc = Est_Rdc, r.fecha_modificacion = NOW() WHERE r.Cod_Rdc = Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ActualizarMotivoRDC(CodRDC INT, Estado INT, Motivo TEXT)
+BEGIN
+    UPDATE RDC r SET r.Est_Rdc = Estado, r.Motivo = Motivo, r.fecha_modificacion = NOW() WHERE r.Cod_Rdc = CodRDC;
+END //
+
+-- tipoevaluacion 1 stores the text as the business evaluation (Eval_CCNN), 2 as the project lead's
+-- (Eval_JP), 3 as the QA lead's (Eval_JQA).
+CREATE PROCEDURE sp_ActualizarEvaluacionRDC(tipoevaluacion INT, rdc INT, evaluacion TEXT)
+BEGIN
+    UPDATE RDC r SET
+        r.Eval_CCNN = IF(tipoevaluacion = 1, evaluacion, r.Eval_CCNN),
+        r.Eval_JP = IF(tipoevaluacion = 2, evaluacion, r.Eval_JP),
+        r.Eval_JQA = IF(tipoevaluacion = 3, evaluacion, r.Eval_JQA),
+        r.fecha_modificacion = NOW()
+    WHERE r.Cod_Rdc = rdc;
+END //
+
+CREATE PROCEDURE sp_ActualizarDatosRDC(Cod_Rdc INT, Cod_AQA INT, Cod_CCNN INT, Cod_JP INT, Cod_JQA INT, Cod_Usu INT,
+    Cod_Desa INT)
+BEGIN
+    UPDATE RDC r SET r.Cod_AQA = Cod_AQA, r.Cod_CCNN = Cod_CCNN, r.Cod_JP = Cod_JP, r.Cod_JQA = Cod_JQA,
+        r.Cod_Usu = Cod_Usu, r.Cod_Desa = Cod_Desa, r.fecha_modificacion = NOW()
+    WHERE r.Cod_Rdc = Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ActualizarPaseProduccion(Cod_Rdc INT, Estado INT, FechaPaseProduccion DATETIME, AConsiderar TEXT)
+BEGIN
+    UPDATE RDC r SET r.Est_Rdc = Estado, r.Fec_Pase_Prod = FechaPaseProduccion, r.AConsiderar = AConsiderar,
+        r.fecha_modificacion = NOW()
+    WHERE r.Cod_Rdc = Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_insertDetalleRdc(Cod_Rdc INT, Cod_Fue INT, Version INT, Ruta_Origen VARCHAR(300), Fec_Fue DATETIME,
+    Desc_Cam_Fue TEXT)
+BEGIN
+    INSERT INTO DetalleRdc (Cod_Rdc, Cod_Fue, Version, Ruta_Origen, Fec_Fue, Desc_Cam_Fue)
+    VALUES (Cod_Rdc, Cod_Fue, Version, Ruta_Origen, Fec_Fue, Desc_Cam_Fue);
+END //
+
+CREATE PROCEDURE sp_updateDetalleRdc(Cod_Rdc INT, Cod_Fue INT, Version INT, Ruta_Origen VARCHAR(300), Fec_Fue DATETIME,
+    Desc_Cam_Fue TEXT)
+BEGIN
+    UPDATE DetalleRdc d SET d.Version = Version, d.Ruta_Origen = Ruta_Origen, d.Fec_Fue = Fec_Fue,
+        d.Desc_Cam_Fue = Desc_Cam_Fue
+    WHERE d.Cod_Rdc = Cod_Rdc AND d.Cod_Fue = Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_deleteDetalleRdc(Cod_Rdc INT)
+BEGIN
+    DELETE d FROM DetalleRdc d WHERE d.Cod_Rdc = Cod_Rdc;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosDetalleRdc()
+BEGIN
+    SELECT d.* FROM DetalleRdc d ORDER BY d.Cod_Rdc, d.Cod_Fue;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoDetalleRdc(Cod_Rdc INT)
+BEGIN
+    SELECT d.* FROM DetalleRdc d WHERE d.Cod_Rdc = Cod_Rdc ORDER BY d.Cod_Fue;
+END //
+
+-- Answers are kept by Nro_Check and Cod_RDC: a second save of the pair replaces them.
+CREATE PROCEDURE sp_InsertarContenidoRDC(Nro_Check INT, Cod_RDC INT, Rspta1 INT, Rspta2 INT, Rspta3 INT, Rspta4 INT,
+    Rspta5 INT, Rspta6 INT, Rspta7 INT, Rspta8 INT, Rspta9 INT, Rspta10 INT, Estado INT, usuario_creacion INT,
+    usuario_modificacion INT)
+BEGIN
+    INSERT INTO ContenidoRDC (Nro_Check, Cod_RDC, Rspta1, Rspta2, Rspta3, Rspta4, Rspta5, Rspta6, Rspta7, Rspta8, Rspta9,
+        Rspta10, Estado, usuario_creacion, usuario_modificacion)
+    VALUES (Nro_Check, Cod_RDC, Rspta1, Rspta2, Rspta3, Rspta4, Rspta5, Rspta6, Rspta7, Rspta8, Rspta9,
+        Rspta10, Estado, usuario_creacion, usuario_modificacion)
+    ON DUPLICATE KEY UPDATE Rspta1 = VALUES(Rspta1), Rspta2 = VALUES(Rspta2), Rspta3 = VALUES(Rspta3),
+        Rspta4 = VALUES(Rspta4), Rspta5 = VALUES(Rspta5), Rspta6 = VALUES(Rspta6), Rspta7 = VALUES(Rspta7),
+        Rspta8 = VALUES(Rspta8), Rspta9 = VALUES(Rspta9), Rspta10 = VALUES(Rspta10), Estado = VALUES(Estado),
+        usuario_modificacion = VALUES(usuario_modificacion);
+END //
+
+CREATE PROCEDURE sp_ObtenerContenidoRDCPorCodRDC(CodRDC INT)
+BEGIN
+    SELECT c.* FROM ContenidoRDC c WHERE c.Cod_RDC = CodRDC ORDER BY c.Nro_Check;
+END //
+
+DELIMITER ;

@@ -18,15 +18,13 @@ namespace DA
     public class DADetalleRdc
     {
 
-        /// <summary>
-        /// Cod_Rdc is not sent on insert, so the key comes from the database side.
-        /// </summary>
         public static void Insert(BEDetalleRdc oBE)
         {
 
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("sp_insertDetalleRdc");
 
+            db.AddInParameter(dbCommand, "@Cod_Rdc", DbType.Int32, (int)oBE.Cod_Rdc);
             db.AddInParameter(dbCommand, "@Cod_Fue", DbType.Int32, (int)oBE.Cod_Fue);
             db.AddInParameter(dbCommand, "@Version", DbType.Int32, (int)oBE.Version);
             db.AddInParameter(dbCommand, "@Ruta_Origen", DbType.String, (string)oBE.Ruta_Origen);

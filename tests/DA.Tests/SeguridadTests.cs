@@ -14,27 +14,11 @@ namespace DA.Tests
         private static readonly Guid MenuSeguridad = new Guid("8d1f0a10-0001-4000-8000-000000000001");
         private static readonly Guid MenuUsuarios = new Guid("8d1f0a10-0001-4000-8000-000000000002");
 
-        private static Perfil NuevoPerfil()
-        {
-            Perfil oPerfil = new Perfil { PerfilId = Guid.NewGuid(), Nombres = "Perfil " + Guid.NewGuid(), Descripcion = "prueba", LogUsuarioId = 1 };
-            PerfilDA.InsertarPerfil(oPerfil);
-            return oPerfil;
-        }
-
-        private static Usuario NuevoUsuario(Guid uidPerfilId)
-        {
-            string strLogin = Guid.NewGuid().ToString("N").Substring(0, 20);
-            Usuario oUsuario = new Usuario { Nombres = "Nombre " + strLogin, Login = strLogin, Email = strLogin + "@x.pe", Password = "clave", PerfilId = uidPerfilId, LogUsuarioId = 1, Estado = true };
-            UsuarioDA.InsertarUsuario(oUsuario);
-            oUsuario.UsuarioId = (int)UsuarioDA.ObtenerUsuarios(oUsuario.Nombres).Rows[0]["UsuarioId"];
-            return oUsuario;
-        }
-
         [Fact]
         public void Usuarios_SeInsertanActualizanListanYEliminan()
         {
-            Perfil oPerfil = NuevoPerfil();
-            Usuario oUsuario = NuevoUsuario(oPerfil.PerfilId);
+            Perfil oPerfil = Datos.NuevoPerfil();
+            Usuario oUsuario = Datos.NuevoUsuario(oPerfil.PerfilId);
 
             oUsuario.Email = "nuevo@x.pe";
             UsuarioDA.InsertarUsuario(oUsuario);
@@ -49,7 +33,7 @@ namespace DA.Tests
         [Fact]
         public void Login_SoloConClaveCorrecta_YClaveSeCambiaSoloConLaAntigua()
         {
-            Usuario oUsuario = NuevoUsuario(NuevoPerfil().PerfilId);
+            Usuario oUsuario = Datos.NuevoUsuario(Datos.NuevoPerfil().PerfilId);
 
             Assert.Single(UsuarioDA.ValidarUsuario(oUsuario.Login, "clave").Tables[0].Rows);
             Assert.Empty(UsuarioDA.ValidarUsuario(oUsuario.Login, "otra").Tables[0].Rows);
@@ -66,7 +50,7 @@ namespace DA.Tests
         [Fact]
         public void Login_UsuarioInactivo_NoEntra()
         {
-            Usuario oUsuario = NuevoUsuario(NuevoPerfil().PerfilId);
+            Usuario oUsuario = Datos.NuevoUsuario(Datos.NuevoPerfil().PerfilId);
             oUsuario.Estado = false;
             UsuarioDA.InsertarUsuario(oUsuario);
 
@@ -76,15 +60,15 @@ namespace DA.Tests
         [Fact]
         public void Perfiles_SeInsertanActualizanYEliminanSoloSinUsuarios()
         {
-            Perfil oPerfil = NuevoPerfil();
+            Perfil oPerfil = Datos.NuevoPerfil();
             oPerfil.Descripcion = "cambiada";
             PerfilDA.InsertarPerfil(oPerfil);
             Assert.Equal("cambiada", PerfilDA.ObtenerPerfiles(oPerfil.Nombres).Rows.Cast<DataRow>().Single()["Descripcion"]);
             Assert.Equal(1, PerfilDA.EliminarPerfil(oPerfil.PerfilId));
             Assert.Empty(PerfilDA.ObtenerPerfiles(oPerfil.Nombres).Rows);
 
-            Perfil oEnUso = NuevoPerfil();
-            NuevoUsuario(oEnUso.PerfilId);
+            Perfil oEnUso = Datos.NuevoPerfil();
+            Datos.NuevoUsuario(oEnUso.PerfilId);
             Assert.Equal(0, PerfilDA.EliminarPerfil(oEnUso.PerfilId));
             Assert.Single(PerfilDA.ObtenerPerfiles(oEnUso.Nombres).Rows);
         }
@@ -92,7 +76,7 @@ namespace DA.Tests
         [Fact]
         public void Menus_SeVinculanYDesvinculanDelPerfil()
         {
-            Guid uidPerfilId = NuevoPerfil().PerfilId;
+            Guid uidPerfilId = Datos.NuevoPerfil().PerfilId;
             int intDisponibles = PerfilDA.ObtenerMenuDisponibleXPerfilId(uidPerfilId).Rows.Count;
 
             PerfilDA.InsertarPerfilUsuario(uidPerfilId, MenuSeguridad);
@@ -108,8 +92,8 @@ namespace DA.Tests
         [Fact]
         public void ValidarNombre_FalsoSoloSiOtroLoTiene()
         {
-            Perfil oPerfil = NuevoPerfil();
-            Usuario oUsuario = NuevoUsuario(oPerfil.PerfilId);
+            Perfil oPerfil = Datos.NuevoPerfil();
+            Usuario oUsuario = Datos.NuevoUsuario(oPerfil.PerfilId);
 
             Assert.False(CommonDA.ValidarNombre(Guid.NewGuid(), 0, oPerfil.Nombres, "Perfil"));
             Assert.True(CommonDA.ValidarNombre(oPerfil.PerfilId, 0, oPerfil.Nombres, "Perfil"));
