@@ -868,3 +868,292 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- ---------------------------------------------------------------- QA
+
+CREATE TABLE PlanPrueba (
+    Cod_Plan INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_RDC INT NOT NULL,
+    Avance_Real INT,
+    Avance_Planif INT,
+    Fec_Ini_F1 DATETIME,
+    Fec_Fin_F1 DATETIME,
+    Fec_Ini_F2 DATETIME,
+    Fec_Fin_F2 DATETIME,
+    Fec_Ini_F3 DATETIME,
+    Fec_Fin_F3 DATETIME,
+    Ava_Real_F1 INT,
+    Ava_Plan_F1 INT,
+    Ava_Real_F2 INT,
+    Ava_Plan_F2 INT,
+    Ava_Real_F3 INT,
+    Ava_Plan_F3 INT,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE DetallePlanPrueba (
+    Cod_DetPlan INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_Plan INT NOT NULL,
+    Fase INT NOT NULL,
+    Cod_Subfase INT,
+    Cod_Tarea INT,
+    Fec_ini DATETIME,
+    Fec_Fin DATETIME,
+    Duracion INT,
+    Desc_Tarea TEXT,
+    Amb_Prueba VARCHAR(100),
+    Estado INT,
+    Avance_Real INT,
+    Avance_Planif INT,
+    Obs TEXT
+);
+
+CREATE TABLE ChecklistPrueba (
+    Nro_Check INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_RDC INT NOT NULL,
+    Cod_Aqa INT,
+    Nro_Iter INT,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE DetalleChecklistPrueba (
+    Nro_Check INT NOT NULL,
+    Nro_Caso INT NOT NULL,
+    Fecha_Prueba DATETIME,
+    Desc_Caso TEXT,
+    Datos_Prueba TEXT,
+    Resul_Espe TEXT,
+    Criticidad INT,
+    Estado INT,
+    Obs TEXT,
+    Ruta_Doc_Pruebas VARCHAR(300),
+    PRIMARY KEY (Nro_Check, Nro_Caso)
+);
+
+CREATE TABLE CertificadoPrueba (
+    Cod_Certi INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_RDC INT NOT NULL,
+    Desc_Certi TEXT,
+    Tipo_Prueba INT,
+    Resultado TEXT,
+    Fec_Certi DATETIME,
+    Obs_Ries TEXT,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE Observacion (
+    Cod_InfObs INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_RDC INT NOT NULL,
+    Nro_Obs INT,
+    Nro_ContCamb INT,
+    Nro_Pend INT,
+    Nro_Soluc INT,
+    Nro_NoAplica INT,
+    usuario_creacion INT,
+    usuario_modificacion INT
+);
+
+CREATE TABLE DetalleObservacion (
+    Cod_DetObs INT AUTO_INCREMENT PRIMARY KEY,
+    Cod_InfObs INT NOT NULL,
+    Nro_Caso INT NOT NULL,
+    Fec_Obs DATETIME,
+    Modulo INT,
+    Desc_Obs TEXT,
+    Usuario_Obs INT,
+    Tipo INT,
+    Estado INT,
+    Fec_Sol DATETIME,
+    Accion_Tomar TEXT,
+    Replica TEXT
+);
+
+DELIMITER //
+
+CREATE PROCEDURE sp_insertPlanPrueba(Cod_Plan INT, Cod_RDC INT, Avance_Real INT, Avance_Planif INT, Fec_Ini_F1 DATETIME,
+    Fec_Fin_F1 DATETIME, Fec_Ini_F2 DATETIME, Fec_Fin_F2 DATETIME, Fec_Ini_F3 DATETIME, Fec_Fin_F3 DATETIME,
+    Ava_Real_F1 INT, Ava_Plan_F1 INT, Ava_Real_F2 INT, Ava_Plan_F2 INT, Ava_Real_F3 INT, Ava_Plan_F3 INT,
+    usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_Plan = 0 THEN
+        INSERT INTO PlanPrueba (Cod_RDC, Avance_Real, Avance_Planif, Fec_Ini_F1, Fec_Fin_F1, Fec_Ini_F2, Fec_Fin_F2,
+            Fec_Ini_F3, Fec_Fin_F3, Ava_Real_F1, Ava_Plan_F1, Ava_Real_F2, Ava_Plan_F2, Ava_Real_F3, Ava_Plan_F3,
+            usuario_creacion, usuario_modificacion)
+        VALUES (Cod_RDC, Avance_Real, Avance_Planif, Fec_Ini_F1, Fec_Fin_F1, Fec_Ini_F2, Fec_Fin_F2,
+            Fec_Ini_F3, Fec_Fin_F3, Ava_Real_F1, Ava_Plan_F1, Ava_Real_F2, Ava_Plan_F2, Ava_Real_F3, Ava_Plan_F3,
+            usuario_creacion, usuario_modificacion);
+        SELECT LAST_INSERT_ID();
+    ELSE
+        UPDATE PlanPrueba p SET p.Cod_RDC = Cod_RDC, p.Avance_Real = Avance_Real, p.Avance_Planif = Avance_Planif,
+            p.Fec_Ini_F1 = Fec_Ini_F1, p.Fec_Fin_F1 = Fec_Fin_F1, p.Fec_Ini_F2 = Fec_Ini_F2, p.Fec_Fin_F2 = Fec_Fin_F2,
+            p.Fec_Ini_F3 = Fec_Ini_F3, p.Fec_Fin_F3 = Fec_Fin_F3, p.Ava_Real_F1 = Ava_Real_F1,
+            p.Ava_Plan_F1 = Ava_Plan_F1, p.Ava_Real_F2 = Ava_Real_F2, p.Ava_Plan_F2 = Ava_Plan_F2,
+            p.Ava_Real_F3 = Ava_Real_F3, p.Ava_Plan_F3 = Ava_Plan_F3, p.usuario_modificacion = usuario_modificacion
+        WHERE p.Cod_Plan = Cod_Plan;
+        SELECT Cod_Plan;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosPlanPrueba(criterio INT)
+BEGIN
+    SELECT p.* FROM PlanPrueba p WHERE criterio = 0 OR p.Cod_RDC = criterio ORDER BY p.Cod_Plan;
+END //
+
+-- The latest start and end dates among the plan's task lines of one phase.
+CREATE PROCEDURE sp_ObtenerFechasMaximas(CodPlan INT, Fase INT)
+BEGIN
+    SELECT MAX(d.Fec_ini) AS Fec_Ini, MAX(d.Fec_Fin) AS Fec_Fin FROM DetallePlanPrueba d
+    WHERE d.Cod_Plan = CodPlan AND d.Fase = Fase;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoPlanPrueba(Cod_Plan INT)
+BEGIN
+    SELECT p.* FROM PlanPrueba p WHERE p.Cod_Plan = Cod_Plan;
+END //
+
+CREATE PROCEDURE sp_insertDetallePlanPrueba(Cod_Plan INT, Fase INT, Cod_Subfase INT, Cod_Tarea INT, Fec_ini DATETIME,
+    Fec_Fin DATETIME, Duracion INT, Desc_Tarea TEXT, Amb_Prueba VARCHAR(100), Estado INT, Avance_Real INT,
+    Avance_Planif INT, Obs TEXT)
+BEGIN
+    INSERT INTO DetallePlanPrueba (Cod_Plan, Fase, Cod_Subfase, Cod_Tarea, Fec_ini, Fec_Fin, Duracion, Desc_Tarea,
+        Amb_Prueba, Estado, Avance_Real, Avance_Planif, Obs)
+    VALUES (Cod_Plan, Fase, Cod_Subfase, Cod_Tarea, Fec_ini, Fec_Fin, Duracion, Desc_Tarea,
+        Amb_Prueba, Estado, Avance_Real, Avance_Planif, Obs);
+END //
+
+CREATE PROCEDURE sp_ObtenerDetallePlanPrueba(Cod_Plan INT)
+BEGIN
+    SELECT d.* FROM DetallePlanPrueba d WHERE d.Cod_Plan = Cod_Plan ORDER BY d.Fase, d.Cod_Subfase, d.Cod_Tarea;
+END //
+
+CREATE PROCEDURE sp_insertChecklistPrueba(Nro_Check INT, Cod_RDC INT, Cod_Aqa INT, Nro_Iter INT, usuario_creacion INT,
+    usuario_modificacion INT)
+BEGIN
+    IF Nro_Check = 0 THEN
+        INSERT INTO ChecklistPrueba (Cod_RDC, Cod_Aqa, Nro_Iter, usuario_creacion, usuario_modificacion)
+        VALUES (Cod_RDC, Cod_Aqa, Nro_Iter, usuario_creacion, usuario_modificacion);
+        SELECT LAST_INSERT_ID();
+    ELSE
+        UPDATE ChecklistPrueba c SET c.Cod_RDC = Cod_RDC, c.Cod_Aqa = Cod_Aqa, c.Nro_Iter = Nro_Iter,
+            c.usuario_modificacion = usuario_modificacion
+        WHERE c.Nro_Check = Nro_Check;
+        SELECT Nro_Check;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosChecklistPrueba(criterio INT)
+BEGIN
+    SELECT c.* FROM ChecklistPrueba c WHERE criterio = 0 OR c.Cod_RDC = criterio ORDER BY c.Nro_Check;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoChecklistPrueba(Nro_Check INT)
+BEGIN
+    SELECT c.* FROM ChecklistPrueba c WHERE c.Nro_Check = Nro_Check;
+END //
+
+-- The RDC's latest checklist.
+CREATE PROCEDURE sp_ObtenerUnoChecklistPruebaXCodRDC(CodRDC INT)
+BEGIN
+    SELECT c.* FROM ChecklistPrueba c WHERE c.Cod_RDC = CodRDC ORDER BY c.Nro_Check DESC LIMIT 1;
+END //
+
+CREATE PROCEDURE sp_insertDetalleChecklistPrueba(Nro_Check INT, Nro_Caso INT, Fecha_Prueba DATETIME, Desc_Caso TEXT,
+    Datos_Prueba TEXT, Resul_Espe TEXT, Criticidad INT, Estado INT, Obs TEXT, Ruta_Doc_Pruebas VARCHAR(300))
+BEGIN
+    INSERT INTO DetalleChecklistPrueba (Nro_Check, Nro_Caso, Fecha_Prueba, Desc_Caso, Datos_Prueba, Resul_Espe,
+        Criticidad, Estado, Obs, Ruta_Doc_Pruebas)
+    VALUES (Nro_Check, Nro_Caso, Fecha_Prueba, Desc_Caso, Datos_Prueba, Resul_Espe,
+        Criticidad, Estado, Obs, Ruta_Doc_Pruebas);
+END //
+
+CREATE PROCEDURE sp_ObtenerDetalleChecklistPrueba(Nro_Check INT)
+BEGIN
+    SELECT d.* FROM DetalleChecklistPrueba d WHERE d.Nro_Check = Nro_Check ORDER BY d.Nro_Caso;
+END //
+
+CREATE PROCEDURE sp_insertCertificadoPrueba(Cod_Certi INT, Cod_RDC INT, Desc_Certi TEXT, Tipo_Prueba INT,
+    Resultado TEXT, Fec_Certi DATETIME, Obs_Ries TEXT, usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_Certi = 0 THEN
+        INSERT INTO CertificadoPrueba (Cod_RDC, Desc_Certi, Tipo_Prueba, Resultado, Fec_Certi, Obs_Ries,
+            usuario_creacion, usuario_modificacion)
+        VALUES (Cod_RDC, Desc_Certi, Tipo_Prueba, Resultado, Fec_Certi, Obs_Ries, usuario_creacion, usuario_modificacion);
+    ELSE
+        UPDATE CertificadoPrueba c SET c.Cod_RDC = Cod_RDC, c.Desc_Certi = Desc_Certi, c.Tipo_Prueba = Tipo_Prueba,
+            c.Resultado = Resultado, c.Fec_Certi = Fec_Certi, c.Obs_Ries = Obs_Ries,
+            c.usuario_modificacion = usuario_modificacion
+        WHERE c.Cod_Certi = Cod_Certi;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosCertificadoPrueba(criterio INT)
+BEGIN
+    SELECT c.* FROM CertificadoPrueba c WHERE criterio = 0 OR c.Cod_RDC = criterio ORDER BY c.Cod_Certi;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoCertificadoPrueba(Cod_Certi INT)
+BEGIN
+    SELECT c.* FROM CertificadoPrueba c WHERE c.Cod_Certi = Cod_Certi;
+END //
+
+CREATE PROCEDURE sp_insertObservacion(Cod_InfObs INT, Cod_RDC INT, Nro_Obs INT, Nro_ContCamb INT, Nro_Pend INT,
+    Nro_Soluc INT, Nro_NoAplica INT, usuario_creacion INT, usuario_modificacion INT)
+BEGIN
+    IF Cod_InfObs = 0 THEN
+        INSERT INTO Observacion (Cod_RDC, Nro_Obs, Nro_ContCamb, Nro_Pend, Nro_Soluc, Nro_NoAplica, usuario_creacion,
+            usuario_modificacion)
+        VALUES (Cod_RDC, Nro_Obs, Nro_ContCamb, Nro_Pend, Nro_Soluc, Nro_NoAplica, usuario_creacion, usuario_modificacion);
+        SELECT LAST_INSERT_ID();
+    ELSE
+        UPDATE Observacion o SET o.Cod_RDC = Cod_RDC, o.Nro_Obs = Nro_Obs, o.Nro_ContCamb = Nro_ContCamb,
+            o.Nro_Pend = Nro_Pend, o.Nro_Soluc = Nro_Soluc, o.Nro_NoAplica = Nro_NoAplica,
+            o.usuario_modificacion = usuario_modificacion
+        WHERE o.Cod_InfObs = Cod_InfObs;
+        SELECT Cod_InfObs;
+    END IF;
+END //
+
+CREATE PROCEDURE sp_ObtenerTodosObservacion(criterio INT)
+BEGIN
+    SELECT o.* FROM Observacion o WHERE criterio = 0 OR o.Cod_RDC = criterio ORDER BY o.Cod_InfObs;
+END //
+
+CREATE PROCEDURE sp_ObtenerUnoObservacion(Cod_InfObs INT)
+BEGIN
+    SELECT o.* FROM Observacion o WHERE o.Cod_InfObs = Cod_InfObs;
+END //
+
+-- The RDC's latest observation report.
+CREATE PROCEDURE sp_ObtenerUnoObservacionXCodRDC(Cod_RDC INT)
+BEGIN
+    SELECT o.* FROM Observacion o WHERE o.Cod_RDC = Cod_RDC ORDER BY o.Cod_InfObs DESC LIMIT 1;
+END //
+
+CREATE PROCEDURE sp_insertDetalleObservacion(Cod_InfObs INT, Nro_Caso INT, Fec_Obs DATETIME, Modulo INT, Desc_Obs TEXT,
+    Usuario_Obs INT, Tipo INT, Estado INT, Fec_Sol DATETIME, Accion_Tomar TEXT)
+BEGIN
+    INSERT INTO DetalleObservacion (Cod_InfObs, Nro_Caso, Fec_Obs, Modulo, Desc_Obs, Usuario_Obs, Tipo, Estado, Fec_Sol,
+        Accion_Tomar)
+    VALUES (Cod_InfObs, Nro_Caso, Fec_Obs, Modulo, Desc_Obs, Usuario_Obs, Tipo, Estado, Fec_Sol, Accion_Tomar);
+END //
+
+CREATE PROCEDURE sp_ObtenerDetalleObservacion(Cod_InfObs INT)
+BEGIN
+    SELECT d.* FROM DetalleObservacion d WHERE d.Cod_InfObs = Cod_InfObs ORDER BY d.Nro_Caso;
+END //
+
+-- The reply goes on every observation row of that case number.
+CREATE PROCEDURE sp_ActualizarReplica(NroCaso INT, Replica TEXT)
+BEGIN
+    UPDATE DetalleObservacion d SET d.Replica = Replica WHERE d.Nro_Caso = NroCaso;
+END //
+
+CREATE PROCEDURE sp_ObtenerDatosDetalleObservacion(NroCaso INT)
+BEGIN
+    SELECT d.* FROM DetalleObservacion d WHERE d.Nro_Caso = NroCaso ORDER BY d.Cod_DetObs;
+END //
+
+DELIMITER ;

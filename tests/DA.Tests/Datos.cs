@@ -80,5 +80,10 @@ namespace DA.Tests
             DARDC.IngresoRDC(oBE, dt);
             return (int)DARDC.ObtenerTodosRDC(oBE.Cod_Sol, 0).Rows.Cast<DataRow>().Single()["Cod_Rdc"];
         }
+
+        public static int GuardarNuevaRDC()
+        {
+            return GuardarRDC(NuevaRDC(NuevaSolicitud().Cod_Sol, 0), Fuentes());
+        }
     }
 }

@@ -48,7 +48,7 @@ namespace DA.Tests
             Usuario oUsuario = Datos.NuevoUsuario(Datos.NuevoPerfil().PerfilId);
             int intCodFue = Datos.NuevaFuente().Cod_Fue;
             int intCodRdc = Datos.GuardarRDC(Datos.NuevaRDC(Datos.NuevaSolicitud().Cod_Sol, oUsuario.UsuarioId), Datos.Fuentes(intCodFue));
-            Datos.GuardarRDC(Datos.NuevaRDC(Datos.NuevaSolicitud().Cod_Sol, 0), Datos.Fuentes());
+            Datos.GuardarNuevaRDC();
 
             Assert.Equal(intCodRdc, DARDC.ObtenerTodosLogueados(oUsuario.UsuarioId, 0).Rows.Cast<DataRow>().Single()["Cod_Rdc"]);
             Assert.Single(DARDC.ObtenerRDCPorEstado(oUsuario.UsuarioId, intCodRdc, 1).Rows);
@@ -70,7 +70,7 @@ namespace DA.Tests
         [Fact]
         public void Actualizaciones_DeEstadoMotivoEvaluacionRolesYPase()
         {
-            int intCodRdc = Datos.GuardarRDC(Datos.NuevaRDC(Datos.NuevaSolicitud().Cod_Sol, 0), Datos.Fuentes());
+            int intCodRdc = Datos.GuardarNuevaRDC();
 
             DARDC.ActualizarEstadoRDC(intCodRdc, 3);
             Assert.Equal(3, DARDC.ObtenerUno(intCodRdc).Rows[0]["Est_Rdc"]);
@@ -92,7 +92,7 @@ namespace DA.Tests
         [Fact]
         public void DetalleRdc_SeInsertaActualizaLeeYElimina()
         {
-            int intCodRdc = Datos.GuardarRDC(Datos.NuevaRDC(Datos.NuevaSolicitud().Cod_Sol, 0), Datos.Fuentes());
+            int intCodRdc = Datos.GuardarNuevaRDC();
             BEDetalleRdc oBE = new BEDetalleRdc { Cod_Rdc = intCodRdc, Cod_Fue = Datos.NuevaFuente().Cod_Fue, Version = 1, Ruta_Origen = "/a", Fec_Fue = new DateTime(2026, 5, 2), Desc_Cam_Fue = "uno" };
 
             DADetalleRdc.Insert(oBE);
@@ -108,7 +108,7 @@ namespace DA.Tests
         [Fact]
         public void ContenidoRDC_SeGuardaPorChecklistYRDC()
         {
-            int intCodRdc = Datos.GuardarRDC(Datos.NuevaRDC(Datos.NuevaSolicitud().Cod_Sol, 0), Datos.Fuentes());
+            int intCodRdc = Datos.GuardarNuevaRDC();
             BEContenidoRDC oBE = new BEContenidoRDC { Nro_Check = 1, Cod_RDC = intCodRdc, Rspta1 = 1, Rspta10 = 2, Estado = 1 };
 
             DAContenidoRDC.Insert(oBE);
