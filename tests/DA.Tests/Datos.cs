@@ -47,7 +47,6 @@ namespace DA.Tests
             oBE.Cod_Fue = (int)DAFuente.ObtenerTodos(oBE.Nom_Fue).Rows[0]["Cod_Fue"];
             return oBE;
         }
-    
 
         public static BERDC NuevaRDC(int intCodSol, int intCodUsu)
         {
