@@ -63,14 +63,14 @@ namespace DA
             baseDeDatos.ExecuteNonQuery(comando);            
         }
 
-        public static DataTable ObtenerTodos(int strCriterio, int Est_Sol)
+        public static DataTable ObtenerTodos(int intCriterio, int Est_Sol)
         {
             // Definir Base de datos
             SqlDatabase baseDeDatos = new SqlDatabase(BE.Configuracion.GetConnection);
             // Determinar el programa que realizará la consulta
             DbCommand comando = baseDeDatos.GetStoredProcCommand("sp_ObtenerTodosSolicitud");
             // Llamar a parametros
-            baseDeDatos.AddInParameter(comando, "@SolicitudId", DbType.Int32, strCriterio);
+            baseDeDatos.AddInParameter(comando, "@SolicitudId", DbType.Int32, intCriterio);
             // The request state is a second filter on the same query.
             baseDeDatos.AddInParameter(comando, "@Est_Sol", DbType.Int32, Est_Sol);
 
@@ -125,14 +125,14 @@ namespace DA
             baseDeDatos.ExecuteNonQuery(comando);
         }
 
-        public static DataTable ObtenerPresentarSolicitud(int strCriterio)
+        public static DataTable ObtenerPresentarSolicitud(int intCriterio)
         {
             // Definir Base de datos
             SqlDatabase baseDeDatos = new SqlDatabase(BE.Configuracion.GetConnection);
             // Determinar el programa que realizará la consulta
             DbCommand comando = baseDeDatos.GetStoredProcCommand("sp_ObtenerPresentarSolicitud");
             // Llamar a parametros
-            baseDeDatos.AddInParameter(comando, "@SolicitudId", DbType.Int32, strCriterio);
+            baseDeDatos.AddInParameter(comando, "@SolicitudId", DbType.Int32, intCriterio);
 
             //Ejecutar
             return baseDeDatos.ExecuteDataSet(comando).Tables[0];

@@ -36,11 +36,11 @@ namespace DA {
         }
 
         // Método de eliminar usuario
-        public static void EliminarUsuario(int uidUsuarioId) {
+        public static void EliminarUsuario(int intUsuarioId) {
             SqlDatabase baseDeDatos = new SqlDatabase(BE.Configuracion.GetConnection);
             DbCommand comando = baseDeDatos.GetStoredProcCommand("EliminarUsuario");
             // Llamar a parametros
-            baseDeDatos.AddInParameter(comando, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            baseDeDatos.AddInParameter(comando, "@UsuarioId", DbType.Int32, intUsuarioId);
             //Ejecutar
             baseDeDatos.ExecuteNonQuery(comando);
         }
@@ -106,11 +106,11 @@ namespace DA {
         }
 
         // Metodo que obtiene el detalle de un usuario
-        public static DataTable ObtenerDetalleUsuario(int uidUsuarioId) {
+        public static DataTable ObtenerDetalleUsuario(int intUsuarioId) {
             SqlDatabase baseDeDatos = new SqlDatabase(BE.Configuracion.GetConnection);
             DbCommand comando = baseDeDatos.GetStoredProcCommand("ObtenerDetalleUsuario");
             //Llamar a parametros
-            baseDeDatos.AddInParameter(comando, "@UsuarioId", DbType.Int32, uidUsuarioId);
+            baseDeDatos.AddInParameter(comando, "@UsuarioId", DbType.Int32, intUsuarioId);
             //Ejecutar
             return baseDeDatos.ExecuteDataSet(comando).Tables[0];
         }
