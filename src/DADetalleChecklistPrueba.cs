@@ -28,13 +28,13 @@ namespace DA
             db.AddInParameter(dbCommand, "@Nro_Check", DbType.Int32, (int)oBE.Nro_Check);
             db.AddInParameter(dbCommand, "@Nro_Caso", DbType.Int32, (int)oBE.Nro_Caso);
             db.AddInParameter(dbCommand, "@Fecha_Prueba", DbType.DateTime, (DateTime)oBE.Fecha_Prueba);
-            db.AddInParameter(dbCommand, "@Desc_Caso", DbType.String, (string)oBE.Desc_Caso);
-            db.AddInParameter(dbCommand, "@Datos_Prueba", DbType.String, (string)oBE.Datos_Prueba);
-            db.AddInParameter(dbCommand, "@Resul_Espe", DbType.String, (string)oBE.Resul_Espe);
+            db.AddInParameter(dbCommand, "@Desc_Caso", DbType.String, oBE.Desc_Caso);
+            db.AddInParameter(dbCommand, "@Datos_Prueba", DbType.String, oBE.Datos_Prueba);
+            db.AddInParameter(dbCommand, "@Resul_Espe", DbType.String, oBE.Resul_Espe);
             db.AddInParameter(dbCommand, "@Criticidad", DbType.Int32, (int)oBE.Criticidad);
             db.AddInParameter(dbCommand, "@Estado", DbType.Int32, (int)oBE.Estado);
-            db.AddInParameter(dbCommand, "@Obs", DbType.String, (string)oBE.Obs);
-            db.AddInParameter(dbCommand, "@Ruta_Doc_Pruebas", DbType.String, (string)oBE.Ruta_Doc_Pruebas);
+            db.AddInParameter(dbCommand, "@Obs", DbType.String, oBE.Obs);
+            db.AddInParameter(dbCommand, "@Ruta_Doc_Pruebas", DbType.String, oBE.Ruta_Doc_Pruebas);
 
 
             db.ExecuteNonQuery(dbCommand);

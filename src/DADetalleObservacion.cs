@@ -19,7 +19,7 @@ namespace DA
     {
 
         /// <summary>
-        /// All ten parameters are required by the casts; null dates or numbers throw before the
+        /// The casts make every date and number required; a null one throws before the
         /// procedure runs.
         /// </summary>
         public static void Insert(BEDetalleObservacion oBE)
@@ -32,14 +32,14 @@ namespace DA
             db.AddInParameter(dbCommand, "@Nro_Caso", DbType.Int32, (int)oBE.Nro_Caso);
             db.AddInParameter(dbCommand, "@Fec_Obs", DbType.DateTime, (DateTime)oBE.Fec_Obs);
             db.AddInParameter(dbCommand, "@Modulo", DbType.Int32, (int)oBE.Modulo);
-            db.AddInParameter(dbCommand, "@Desc_Obs", DbType.String, (string)oBE.Desc_Obs);
+            db.AddInParameter(dbCommand, "@Desc_Obs", DbType.String, oBE.Desc_Obs);
             db.AddInParameter(dbCommand, "@Usuario_Obs", DbType.Int32, (int)oBE.Usuario_Obs);
             db.AddInParameter(dbCommand, "@Tipo", DbType.Int32, (int)oBE.Tipo);
             db.AddInParameter(dbCommand, "@Estado", DbType.Int32, (int)oBE.Estado);
             // Fec_Sol and Fec_Obs are separate dates and both must fit SQL Server's datetime
             // range.
             db.AddInParameter(dbCommand, "@Fec_Sol", DbType.DateTime, (DateTime)oBE.Fec_Sol);
-            db.AddInParameter(dbCommand, "@Accion_Tomar", DbType.String, (string)oBE.Accion_Tomar);
+            db.AddInParameter(dbCommand, "@Accion_Tomar", DbType.String, oBE.Accion_Tomar);
 
 
             db.ExecuteNonQuery(dbCommand);

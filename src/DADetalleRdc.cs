@@ -27,11 +27,11 @@ namespace DA
             db.AddInParameter(dbCommand, "@Cod_Rdc", DbType.Int32, (int)oBE.Cod_Rdc);
             db.AddInParameter(dbCommand, "@Cod_Fue", DbType.Int32, (int)oBE.Cod_Fue);
             db.AddInParameter(dbCommand, "@Version", DbType.Int32, (int)oBE.Version);
-            db.AddInParameter(dbCommand, "@Ruta_Origen", DbType.String, (string)oBE.Ruta_Origen);
+            db.AddInParameter(dbCommand, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
             // Casting to DateTime means Fec_Fue can never be passed as null; a date outside SQL
             // Server's datetime range (before 1753) makes the call fail.
             db.AddInParameter(dbCommand, "@Fec_Fue", DbType.DateTime, (DateTime)oBE.Fec_Fue);
-            db.AddInParameter(dbCommand, "@Desc_Cam_Fue", DbType.String, (string)oBE.Desc_Cam_Fue);
+            db.AddInParameter(dbCommand, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
 
 
             db.ExecuteNonQuery(dbCommand);
@@ -50,9 +50,9 @@ namespace DA
             db.AddInParameter(dbCommand, "@Cod_Rdc", DbType.Int32, (int)oBE.Cod_Rdc);
             db.AddInParameter(dbCommand, "@Cod_Fue", DbType.Int32, (int)oBE.Cod_Fue);
             db.AddInParameter(dbCommand, "@Version", DbType.Int32, (int)oBE.Version);
-            db.AddInParameter(dbCommand, "@Ruta_Origen", DbType.String, (string)oBE.Ruta_Origen);
+            db.AddInParameter(dbCommand, "@Ruta_Origen", DbType.String, oBE.Ruta_Origen);
             db.AddInParameter(dbCommand, "@Fec_Fue", DbType.DateTime, (DateTime)oBE.Fec_Fue);
-            db.AddInParameter(dbCommand, "@Desc_Cam_Fue", DbType.String, (string)oBE.Desc_Cam_Fue);
+            db.AddInParameter(dbCommand, "@Desc_Cam_Fue", DbType.String, oBE.Desc_Cam_Fue);
 
 
             db.ExecuteNonQuery(dbCommand);

@@ -28,11 +28,11 @@ namespace DA
             SqlDatabase db = new SqlDatabase(Configuracion.GetConnection);
             DbCommand dbCommand = db.GetStoredProcCommand("sp_insertSolicitudFuente");
 
-            // The explicit casts throw if a property is boxed as another type or is null, so a
-            // missing value fails here before reaching the database.
+            // The int casts throw if a property is null, so a missing value fails here before
+            // reaching the database.
             db.AddInParameter(dbCommand, "@Cod_Sol", DbType.Int32, (int)oBE.Cod_Sol);
-            db.AddInParameter(dbCommand, "@Serv_SolFue", DbType.String, (string)oBE.Serv_SolFue);
-            db.AddInParameter(dbCommand, "@Ruta_SolFue", DbType.String, (string)oBE.Ruta_SolFue);
+            db.AddInParameter(dbCommand, "@Serv_SolFue", DbType.String, oBE.Serv_SolFue);
+            db.AddInParameter(dbCommand, "@Ruta_SolFue", DbType.String, oBE.Ruta_SolFue);
             db.AddInParameter(dbCommand, "@Cod_Desa", DbType.Int32, (int)oBE.Cod_Desa);
             db.AddInParameter(dbCommand, "@Cod_ConCam", DbType.Int32, (int)oBE.Cod_ConCam);
             db.AddInParameter(dbCommand, "@Est_Pedido", DbType.Int32, (int)oBE.Est_Pedido);
@@ -51,8 +51,8 @@ namespace DA
             DbCommand dbCommand = db.GetStoredProcCommand("sp_updateSolicitudFuente");
 
             db.AddInParameter(dbCommand, "@Cod_SolFue", DbType.Int32, (int)oBE.Cod_SolFue);
-            db.AddInParameter(dbCommand, "@Serv_SolFue", DbType.String, (string)oBE.Serv_SolFue);
-            db.AddInParameter(dbCommand, "@Ruta_SolFue", DbType.String, (string)oBE.Ruta_SolFue);
+            db.AddInParameter(dbCommand, "@Serv_SolFue", DbType.String, oBE.Serv_SolFue);
+            db.AddInParameter(dbCommand, "@Ruta_SolFue", DbType.String, oBE.Ruta_SolFue);
             db.AddInParameter(dbCommand, "@Cod_Desa", DbType.Int32, (int)oBE.Cod_Desa);
             db.AddInParameter(dbCommand, "@Cod_ConCam", DbType.Int32, (int)oBE.Cod_ConCam);
             db.AddInParameter(dbCommand, "@Est_Pedido", DbType.Int32, (int)oBE.Est_Pedido);
