@@ -48,7 +48,7 @@ namespace DA
             sqlDB.AddInParameter(insertCommand, "@usuario_creacion", DbType.Int32, oBE.usuario_creacion);
             sqlDB.AddInParameter(insertCommand, "@usuario_modificacion", DbType.Int32, oBE.usuario_modificacion);    
 
-            return Convert.ToInt32(sqlDB.ExecuteScalar(insertCommand));;
+            return Convert.ToInt32(sqlDB.ExecuteScalar(insertCommand));
         }
         /// <summary>
         /// The criterion is passed to the procedure unchanged; its meaning is decided there. Only
